@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Autofac;
 using LazyCache;
@@ -45,6 +46,7 @@ namespace Plugin
             builder.RegisterType<StickPrinterService>().As<IStickPrinterService>();
             builder.RegisterType<PushWooshService>().As<IPushWooshService>();
             builder.RegisterType<ProductGroupService>().As<IProductGroupService>().SingleInstance();
+            builder.RegisterType<ServeStickerConfiguratorViewModel>();
 
             //
             // регистрируем модуль HttpClient на базовый URL серверов PushWoosh
@@ -54,7 +56,7 @@ namespace Plugin
                 // base URL for default PUSHWooch API
                 HttpClientOptions = new HttpClientOptions
                 {
-                    BaseUrl = "https://api.pushwoosh.com/json/1.3/",
+                    BaseUrl = Environment.GetEnvironmentVariable("PUSHWOOSH_URL") ?? "https://api.pushwoosh.com/json/1.3/",
                     Timeout = 1.ToMinutes(),
                 },
 

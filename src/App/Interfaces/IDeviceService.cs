@@ -1,0 +1,9 @@
+namespace Plugin.App.Interfaces
+{
+    public interface IDeviceService
+    {
+        string[] GetScanners();
+
+        bool CheckScanner(string portName);
+    }
+}

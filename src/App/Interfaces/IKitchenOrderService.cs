@@ -1,0 +1,6 @@
+namespace Plugin.App.Interfaces
+{
+    public interface IKitchenOrderService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Plugin.App.Interfaces
+{
+    public interface IPushWooshService
+    {
+        Task<bool> CheckConnection();
+
+        Task<bool> SendMessage(string phoneNumber, string text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Plugin.App.Interfaces
+{
+    public interface IStickPrinterService
+    {
+        void Print(string text);
+    }
+}

@@ -1,0 +1,8 @@
+using Plugin.App.Interfaces;
+
+namespace Plugin.App.Services
+{
+    public class KitchenOrderService : IKitchenOrderService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the host's plug-in API: what the host creates and disposes.
+using System;
+
+namespace Resto.Front.Api;
+
+public interface IFrontPlugin : IDisposable
+{
+}
