@@ -10,6 +10,7 @@ using Clients.General.HttpClient.DI;
 using Clients.General.HttpClient.Models.Configurations;
 using Plugin.App.Wpf.ViewModels;
 using Plugin.Sdk.Interfaces;
+using Plugin.Sdk.Wpf.Services;
 
 namespace Plugin
 {
@@ -85,6 +86,10 @@ namespace Plugin
             // The return value is ignored. The resolved instance is the same single instance used
             // later.
             productGroupService.GetProductGroups(null);
+
+            subscription.Add(Resto.Front.Api.PluginContext.AddButtonToPluginsMenu(
+                "Стикеры подачи",
+                () => new WindowService().Show<ServeStickerConfiguratorViewModel>(container)));
         }
 
         /// <summary>

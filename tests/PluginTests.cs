@@ -19,13 +19,12 @@ public class PluginTests
 
     static PluginTests()
     {
-        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
         Environment.SetEnvironmentVariable("PUSHWOOSH_URL", Url);
         Environment.SetEnvironmentVariable("PUSHWOOSH_APPLICATION", "APP-1");
         Environment.SetEnvironmentVariable("PUSHWOOSH_TOKEN", "token");
         PushMessageApi.Start(Url, "APP-1", "token");
-        PluginContext.GroupsFile = Path.Combine(folder, "groups.txt");
+        PluginContext.GroupsFile = Path.GetTempFileName();
         File.WriteAllLines(PluginContext.GroupsFile, new[] { "Pizza", "Juice", "Pie" });
         Console.SetOut(Output);
     }
@@ -39,7 +38,13 @@ public class PluginTests
     }
 
     [Fact]
-    public void StartsAndStops() => new EntryPoint().Dispose();
+    public void StartsAndStops()
+    {
+        var entryPoint = new EntryPoint();
+        Assert.Single(PluginContext.PluginsMenu);
+        entryPoint.Dispose();
+        Assert.Empty(PluginContext.PluginsMenu);
+    }
 
     [Fact]
     public async Task SavesAndLoadsSettings()

@@ -10,8 +10,8 @@ namespace Plugin.Sdk;
 public abstract class EntryPointWpfV8<TPlugin, TConstants> : Resto.Front.Api.IFrontPlugin
     where TPlugin : IFrontPlugin, new()
 {
-    private readonly TPlugin plugin = new TPlugin();
-    private readonly CompositeDisposable subscription = new CompositeDisposable();
+    private readonly TPlugin plugin = new();
+    private readonly CompositeDisposable subscription = new();
     private readonly IContainer container;
 
     protected EntryPointWpfV8()

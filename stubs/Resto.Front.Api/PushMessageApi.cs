@@ -30,9 +30,7 @@ public static class PushMessageApi
                     }
                 }
 
-                var body = Encoding.UTF8.GetBytes($"{{\"status_code\":{(ok ? 200 : 210)}}}");
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
+                context.Response.Close(Encoding.UTF8.GetBytes($"{{\"status_code\":{(ok ? 200 : 210)}}}"), true);
             }
         }) { IsBackground = true }.Start();
     }

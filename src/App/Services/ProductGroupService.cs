@@ -21,7 +21,7 @@ namespace Plugin.App.Services
             var groups = cache.GetOrAdd("ProductGroups", PluginContext.GetProductGroups);
             return string.IsNullOrWhiteSpace(search)
                 ? groups
-                : groups.Where(group => group.IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0).ToArray();
+                : groups.Where(group => group.IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0);
         }
     }
 }
