@@ -73,14 +73,14 @@ namespace Plugin.App.Wpf.Views
                 .OneWayBind(
                     ViewModel,
                     x => x.ScannerStatusMessage,
-                    x => x.ScanerStatus.Text)
+                    x => x.ScannerStatus.Text)
                 .DisposeWith(disposable);
 
             this
                 .OneWayBind(
                     ViewModel,
                     x => x.ScannerStatusState,
-                    x => x.ScanerStatus.State)
+                    x => x.ScannerStatus.State)
                 .DisposeWith(disposable);
 
             this
