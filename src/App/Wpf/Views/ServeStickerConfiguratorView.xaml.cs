@@ -20,7 +20,7 @@ namespace Plugin.App.Wpf.Views
         /// <summary>
         /// Backing property, so the view model can also be set through WPF binding.
         /// </summary>
-        public static readonly global::System.Windows.DependencyProperty ViewModelProperty = global::System.Windows.DependencyProperty.Register(nameof(ViewModel), typeof(ServeStickerConfiguratorViewModel), typeof(ServeStickerConfiguratorView));
+        public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register(nameof(ViewModel), typeof(ServeStickerConfiguratorViewModel), typeof(ServeStickerConfiguratorView));
 
         public ServeStickerConfiguratorView()
         {
