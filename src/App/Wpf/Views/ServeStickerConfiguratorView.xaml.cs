@@ -31,8 +31,7 @@ namespace Plugin.App.Wpf.Views
             this.WhenActivated(BindViewModel);
 
             // The theme is applied only when both the locator and a ResourceService are available.
-            var resourceService = Locator.Current?.GetService<ResourceService>();
-            resourceService?.SetTheme(Resources);
+            Locator.Current?.GetService<ResourceService>()?.SetTheme(Resources);
         }
 
         public ServeStickerConfiguratorViewModel ViewModel
