@@ -54,7 +54,7 @@ namespace Plugin
             //
             builder.RegisterModule(new AutofacHttpClientModule
             {
-                // base URL for default PUSHWooch API
+                // base URL for default Pushwoosh API
                 HttpClientOptions = new HttpClientOptions
                 {
                     BaseUrl = Environment.GetEnvironmentVariable("PUSHWOOSH_URL") ?? "https://api.pushwoosh.com/json/1.3/",
